@@ -22,7 +22,7 @@ namespace MobileSOLSALOR.Droid
     {
         /// <summary>
         /// Set in OnCreate and read by the notification code; it holds the last created
-        /// MainActivity instance.
+        /// MainActivity until OnDestroy.
         /// </summary>
         public static Context currentContext;
 
@@ -87,6 +87,7 @@ namespace MobileSOLSALOR.Droid
             base.OnDestroy();
             NotificationManager notificationManager = currentContext.GetSystemService(Context.NotificationService) as NotificationManager;
             notificationManager.CancelAll();
+            currentContext = null;
         }
 
     }

@@ -37,7 +37,7 @@ namespace Android.App
                 {
                     case "start": activity.OnStart(); break;
                     case "back": activity.OnBackPressed(); break;
-                    case "destroy": activity.OnDestroy(); break;
+                    case "destroy": activity.OnDestroy(); return;
                     default: AlertDialog.Shown?.buttons.Find(b => b.Text == line).Handler?.Invoke(null, EventArgs.Empty); break;
                 }
             }
