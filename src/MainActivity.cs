@@ -60,8 +60,7 @@ namespace MobileSOLSALOR.Droid
 
         public override void OnBackPressed()
         {            
-            var dialog = new Android.App.AlertDialog.Builder(this);
-            var alertDialog = dialog.Create();
+            var alertDialog = new Android.App.AlertDialog.Builder(this).Create();
             alertDialog.SetTitle("SOLSALOR");
             alertDialog.SetMessage(GetString(Resource.String.esc));
             // The positive button clears this app's notifications before ending the process,
