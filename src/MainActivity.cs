@@ -43,13 +43,13 @@ namespace MobileSOLSALOR.Droid
             notificationIntent.AddFlags(ActivityFlags.SingleTop);
             // Request code 0 with CancelCurrent replaces any earlier pending intent, so only the
             // newest one can reopen the activity.
-            PendingIntent intent = PendingIntent.GetActivity(currentContext, 0, notificationIntent, PendingIntentFlags.CancelCurrent);
+            PendingIntent pendingIntent = PendingIntent.GetActivity(currentContext, 0, notificationIntent, PendingIntentFlags.CancelCurrent);
             Android.Support.V4.App.NotificationCompat.Builder builder = new Android.Support.V4.App.NotificationCompat.Builder(currentContext);
             builder.SetContentTitle("SOLSALOR");
             builder.SetContentText(currentContext.GetString(Resource.String.not_brk));
             builder.SetSmallIcon(Resource.Drawable.icon);          
             builder.SetAutoCancel(true);
-            builder.SetContentIntent(intent);
+            builder.SetContentIntent(pendingIntent);
             Notification notification = builder.Build();
             NotificationManager notificationManager = currentContext.GetSystemService(Context.NotificationService) as NotificationManager;
             // Notification id 0 is reused, so each OnStart replaces the earlier notification
